@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Row
+{
+	public Transform[] row;
+}

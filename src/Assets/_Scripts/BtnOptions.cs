@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class BtnOptions : MonoBehaviour {
+
+	public GameObject panel;
+	
+	public Vector3 initialSize;
+	
+	public AudioClip 	btnSound;
+	
+	// Use this for initialization
+	public void Start () 
+	{
+		float aspect = Screen.width*1.0f/Screen.height*1.0f;
+		if(aspect > 0.74f)
+		{
+			transform.localScale = Vector3.one*0.8749138f;
+			initialSize = transform.localScale;
+		}
+		else
+			initialSize = transform.localScale;
+	}
+	
+	public void OnMouseDown () 
+	{
+		transform.localScale = initialSize*1.5f;
+	}
+	
+	public void OnMouseUpAsButton () {
+		
+		if(btnSound)
+			AudioSource.PlayClipAtPoint(	btnSound, Vector3.zero, 0.5f);
+		transform.localScale = initialSize;
+		
+		iTween.MoveTo(panel.gameObject, iTween.Hash(
+		"y", 			0, 
+		"time",			0.5f, 
+		"easetype", 	"easeOutQuad",
+		"islocal",		true
+		));
+		
+		GameObject.FindGameObjectWithTag("Manager").SendMessage("FilterOn", true);
+		GameObject.FindGameObjectWithTag("Manager").SendMessage("GALogScreen", "Options Screen");
+		
+	}
+	
+	public void OnMouseExit () {
+		transform.localScale = initialSize;
+	}
+}
