@@ -155,6 +155,7 @@ public class Game : MonoBehaviour {
 	public GameObject blackBG;
 	public GameObject blackBG2;
 	public GameObject whiteBG;
+	public float Z_DEPTH_CASE = -3f;
 
 	public float fingerSensibility = 0.04f;
 
@@ -780,7 +781,7 @@ public class Game : MonoBehaviour {
 	
 		} else  {
 		
-		if (lastDeadFun == TYPE.EMPTY) {
+		if (lastDeadFun == TYPE.NONE) {
 			lastDeadFun = type;
 		}
 

@@ -73,4 +73,35 @@ public class Manager : MonoBehaviour
 	{
 		googleAnalytics.LogEvent (category, action, label, val);
 	}
+	
+	void AnswerUpgrades (string answer, bool success)
+	{
+		var game = GameObject.FindGameObjectWithTag ("Game").GetComponent ("Game") as Game;
+		game.upgrades.SendMessage (answer, success);
+	}
+	
+	public virtual void RequestPig ()
+	{
+		AnswerUpgrades ("PigPurchased", GooglePlayBilling.Purchase ("pigfun"));
+	}
+	
+	public virtual void Request1000coins ()
+	{
+		AnswerUpgrades ("CoinsPurchased", GooglePlayBilling.Purchase ("1000coins"));
+	}
+	
+	public virtual void Request1000coins2 ()
+	{
+		AnswerUpgrades ("CoinsPurchased2", GooglePlayBilling.Purchase ("1000coins"));
+	}
+	
+	public virtual void RequestRevive ()
+	{
+		AnswerUpgrades ("RevivePurchased", GooglePlayBilling.Purchase ("revive"));
+	}
+	
+	public virtual void RestorePurchases ()
+	{
+		AnswerUpgrades ("ItemsRestored", GooglePlayBilling.Restore ());
+	}
 }

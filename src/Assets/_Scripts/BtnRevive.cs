@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 
 public class BtnRevive : MonoBehaviour {
 	
@@ -39,6 +40,8 @@ public class BtnRevive : MonoBehaviour {
 		
 		else if(id == "free")
 		{
+			if(Advertisement.isReady())
+				Advertisement.Show(null, new ShowOptions { resultCallback = result => { if(result == ShowResult.Finished) giftBtn.Prize(); } });
 		}
 		
 	}

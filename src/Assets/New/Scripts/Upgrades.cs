@@ -49,7 +49,7 @@ public class Upgrades : MonoBehaviour {
 	}
 
 
-	void RefreshBars() {
+	public void RefreshBars() {
 		if (PlayerPrefs.GetInt("doublecoin")==1) {
 
 			if (btnPig)
@@ -213,7 +213,7 @@ public class Upgrades : MonoBehaviour {
 	}
 	
 	
-	void Upgrade(int upgradeType, bool isPlus) {
+	public void Upgrade(int upgradeType, bool isPlus) {
 
 		int upgradeLvl = PlayerPrefs.GetInt("UpgradeLvl" + upgradeType);
 
@@ -406,12 +406,12 @@ public class Upgrades : MonoBehaviour {
 			clickAndDrag.CanDrag();
 	}
 	
-	void CantDrag() {
+	public void CantDrag() {
 		if (clickAndDrag)
 			clickAndDrag.CantDrag();
 	}
 
-	void Resquest1000CoinsForRevive() {
+	public void Resquest1000CoinsForRevive() {
 
 		this.connectingPanel.SendMessage("ConnectingTxt");
 
@@ -428,7 +428,7 @@ public class Upgrades : MonoBehaviour {
 		);
 	}
 
-	void SelectButton(TYPE type) {
+	public void SelectButton(TYPE type) {
 
 		if (type == TYPE.COIN) {
 			game.manager.GALogEvent("Button Clicked", "Request 1000 Coins Pack", "", 0);
@@ -467,7 +467,7 @@ public class Upgrades : MonoBehaviour {
 
 	}
 
-	void RequestRevive() {
+	public void RequestRevive() {
 
 		print ("RequestRevive");
 
@@ -568,7 +568,7 @@ public class Upgrades : MonoBehaviour {
 		}
 	}
 	
-	void OpenItem(int id, bool opened) {
+	public void OpenItem(int id, bool opened) {
 		for (int i = 0; i < items.Length; i++)
 			itemsY[i] = 0;
 		
@@ -600,7 +600,7 @@ public class Upgrades : MonoBehaviour {
 			if (i > id) if (opened) itemsY[i] -= 1.8f; else itemsY[i] += 1.8f;
 	}
 	
-	void Hide() {
+	public void Hide() {
 		
 		if (currentOpened != -1) {
 			for (int i = 0; i < items.Length; i++)
@@ -624,7 +624,7 @@ public class Upgrades : MonoBehaviour {
 		}
 	}
 
-	void CloseUpgradesAndShop() {
+	public void CloseUpgradesAndShop() {
 
 		iTween.MoveTo(
 			optionsPanel.gameObject,
@@ -695,7 +695,7 @@ public class Upgrades : MonoBehaviour {
 
 	}
 
-	void HideTutorial() {
+	public void HideTutorial() {
 		game.HideTutorial();
 	}
 
