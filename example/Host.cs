@@ -23,9 +23,10 @@ public static class Host
 		}
 	}
 
-	public static void Start(DeviceType device, SystemLanguage language)
+	public static void Start(DeviceType device, SystemLanguage language, int width = 720)
 	{
 		Player.Reset();
+		Screen.width = width;
 		Player.levels[0] = Scene.Splash;
 		Player.levels[1] = Scene.Level1;
 		SystemInfo.deviceType = device;
@@ -69,11 +70,13 @@ public static class Host
 		foreach (GameObject go in Player.Objects())
 		{
 			Monster m = go.GetComponent<Monster>();
-			bool onCell = m != null && !m.moving && m.collider2D.enabled && name == "r" + Row(go) + "c" + Col(go);
+			bool onCell = m != null && !m.moving && m.collider2D.enabled && name == CellName(go);
 			if ((go.name == name || onCell) && (found == null || go.activeInHierarchy)) found = go;
 		}
 		return found;
 	}
+
+	public static string CellName(GameObject go) { return "r" + Row(go) + "c" + Col(go); }
 
 	static int Col(GameObject go) { return Mathf.RoundToInt(go.transform.position.x / Cell) + 2; }
 	static int Row(GameObject go) { return 2 - Mathf.RoundToInt(go.transform.position.y / Cell); }

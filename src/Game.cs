@@ -846,6 +846,7 @@ public class Game : MonoBehaviour {
 				}
 				
 			}
+			currentCombo = 1;
 		}
 		
 		lastDeadFun = type;
