@@ -45,8 +45,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying = true;
-		public void Stop() { isPlaying = false; }
+		public void Stop() {}
 	}
 
 	public class WaitForSeconds
