@@ -272,7 +272,7 @@ namespace UnityEngine
 		static int levelToLoad = -1;
 		public static Dictionary<int, Action> levels = new Dictionary<int, Action>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static HashSet<long> touching = new HashSet<long>();
+		static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 		static GameObject pressed;
 
 		public static void Reset()
@@ -384,15 +384,14 @@ namespace UnityEngine
 				if (body != null) go.transform.position += (Vector3)body.velocity * Time.deltaTime;
 				foreach (BoxCollider2D box in go.GetComponents<BoxCollider2D>()) if (box.enabled) boxes.Add(box);
 			}
-			var now = new HashSet<long>();
+			var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 			foreach (BoxCollider2D a in boxes)
 				foreach (BoxCollider2D b in boxes)
 				{
 					if (a == b || a.gameObject == b.gameObject || a.rigidbody2D == null && b.rigidbody2D == null) continue;
-					long key = (long)a.GetHashCode() << 32 | (uint)b.GetHashCode();
 					if (!a.Overlaps(b)) continue;
-					now.Add(key);
-					if (!touching.Contains(key)) Call(a.gameObject, "OnTriggerEnter2D", b, true);
+					now.Add((a, b));
+					if (!touching.Contains((a, b))) Call(a.gameObject, "OnTriggerEnter2D", b, true);
 				}
 			touching = now;
 		}
