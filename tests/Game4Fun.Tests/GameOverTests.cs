@@ -35,6 +35,7 @@ public class GameOverTests : Play
 		Assert.Equal(50, Game.nTokens);
 		Do("wait 3");
 		Assert.NotEmpty(OnBoard());
+		Assert.False(Shown("restart") || Shown("coinsoffer") || Shown("pigoffer") || Shown("revive"));
 	}
 
 	[Fact]
