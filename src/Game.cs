@@ -1444,6 +1444,8 @@ public class Game : MonoBehaviour {
 
 			}
 		}
+		nPowerUps = 0;
+		nCoinBubbles = 0;
 
 		gameOver = false;
 		canRestart = false;

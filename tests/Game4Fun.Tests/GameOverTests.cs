@@ -27,12 +27,15 @@ public class GameOverTests : Play
 	{
 		PlayerPrefs.SetInt("nTokens", 300);
 		Start();
+		Do("tap upgrades", "wait 1", "tap up.slowmo", "tap up.back", "wait 1");
 		FinishTutorial();
 		PlayUntilGameOver();
+		Assert.NotEmpty(OnBoard(TYPE.SLOWMO));
 		Do("tap revive", "wait 0.1");
 		Assert.Empty(OnBoard());
 		Assert.False(Game.gameOver);
-		Assert.Equal(50, Game.nTokens);
+		Assert.Equal(0, Game.nTokens);
+		Assert.Equal(0, Game.nPowerUps);
 		Do("wait 3");
 		Assert.NotEmpty(OnBoard());
 		Assert.False(Shown("restart") || Shown("coinsoffer") || Shown("pigoffer") || Shown("revive"));

@@ -87,9 +87,11 @@ public class PowerUpTests : Play
 		}
 		Tap(pin);
 		int score = int.Parse(Text("score"));
+		GameObject pokedObject = poked.gameObject;
 		Swipe(fun, fun.type.ToString().ToLower());
 		Do("wait 0.8");
 		Assert.True(poked == null);
+		Assert.DoesNotContain(Game.monsters, o => ReferenceEquals(o, pokedObject));
 		Assert.Equal((score + 2).ToString(), Text("score"));
 	}
 

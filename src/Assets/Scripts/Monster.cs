@@ -758,7 +758,7 @@ public class Monster : MonoBehaviour
 				if (moving && rightDirection && nKilled<PlayerPrefs.GetInt("UpgradeLvl"+dirLayer) ){
 					nKilled ++;
 					game.AddScore(1,false,type,transform.position);
-					game.RemoveFun(this.gameObject);
+					game.RemoveFun(col.gameObject);
 					AudioSource.PlayClipAtPoint(game.soundsDrops[Random.Range(0,game.soundsDrops.Length)],Vector3.zero,game.SFX_VOLUME);
 					if (PlayerPrefs.GetInt("EffectsOn",1)==1)
 						Instantiate(game.killParticle,col.gameObject.transform.position-new Vector3(0,0,1),Quaternion.EulerAngles(0,0,0));
