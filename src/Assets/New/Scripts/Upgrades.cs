@@ -57,7 +57,8 @@ public class Upgrades : MonoBehaviour {
 			
 			if (pigPurchased) {
 				pigPurchased.SetActive(true);
-				videoAdsCounterTxt.gameObject.SetActive(false);
+				if (videoAdsCounterTxt != null)
+					videoAdsCounterTxt.gameObject.SetActive(false);
 			}
 		}
 
@@ -90,7 +91,7 @@ public class Upgrades : MonoBehaviour {
 						
 						if (upgradeLvl == 8) {
 							buyBtns[i - 5].SetActive(false);
-							coinsCostTxt[i - 5].gameObject.SetActive(false);
+							if (coinsCostTxt.Length > 0) coinsCostTxt[i - 5].gameObject.SetActive(false);
 							
 							if (upgradeNextLvlTxt.Length > 0)
 								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(16) + "\n<color=#ffff00>" + game.translations.GetWord(43) + "</color>";
@@ -106,7 +107,8 @@ public class Upgrades : MonoBehaviour {
 							if (upgradeLvlTxt.Length > 0)
 								upgradeLvlTxt[i - 5].text = game.translations.GetWord(59) + " : " + game.translations.GetWord(17).Replace("1",upgradeLvl.ToString());
 						} else {
-							upgradeLvlTxt[i - 5].text = game.translations.GetWord(59);
+							if (upgradeLvlTxt.Length > 0)
+								upgradeLvlTxt[i - 5].text = game.translations.GetWord(59);
 						}
 						
 						break;
@@ -116,7 +118,7 @@ public class Upgrades : MonoBehaviour {
 						
 						if (upgradeLvl == 8) {
 							buyBtns[i - 5].SetActive(false);
-							coinsCostTxt[i - 5].gameObject.SetActive(false);
+							if (coinsCostTxt.Length > 0) coinsCostTxt[i - 5].gameObject.SetActive(false);
 							if (upgradeNextLvlTxt.Length > 0)
 								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(19) + "\n<color=#ffff00>"+game.translations.GetWord(43) + "</color>";
 						} else {
@@ -128,7 +130,8 @@ public class Upgrades : MonoBehaviour {
 							if (upgradeLvlTxt.Length > 0)
 								upgradeLvlTxt[i - 5].text = game.translations.GetWord(18) + " : " + game.translations.GetWord(17).Replace("1",upgradeLvl.ToString());
 						} else {
-							upgradeLvlTxt[i - 5].text = game.translations.GetWord(18);
+							if (upgradeLvlTxt.Length > 0)
+								upgradeLvlTxt[i - 5].text = game.translations.GetWord(18);
 						}
 						
 						break;
@@ -138,7 +141,7 @@ public class Upgrades : MonoBehaviour {
 						
 						if (upgradeLvl == 8) {
 							buyBtns[i - 5].SetActive(false);
-							coinsCostTxt[i - 5].gameObject.SetActive(false);
+							if (coinsCostTxt.Length > 0) coinsCostTxt[i - 5].gameObject.SetActive(false);
 							if (upgradeNextLvlTxt.Length > 0)
 								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(22) + "\n<color=#ffff00>"+game.translations.GetWord(43) + "</color>";
 						} else {
@@ -150,7 +153,8 @@ public class Upgrades : MonoBehaviour {
 							if (upgradeLvlTxt.Length > 0)
 								upgradeLvlTxt[i - 5].text = game.translations.GetWord(21) + " : " + upgradeLvl + " FUNS";
 						} else {
-							upgradeLvlTxt[i - 5].text = game.translations.GetWord(21);
+							if (upgradeLvlTxt.Length > 0)
+								upgradeLvlTxt[i - 5].text = game.translations.GetWord(21);
 						}
 						
 						break;
@@ -159,7 +163,7 @@ public class Upgrades : MonoBehaviour {
 						
 						if (upgradeLvl == 8) {
 							buyBtns[i - 5].SetActive(false);
-							coinsCostTxt[i - 5].gameObject.SetActive(false);
+							if (coinsCostTxt.Length > 0) coinsCostTxt[i - 5].gameObject.SetActive(false);
 							if (upgradeNextLvlTxt.Length > 0)
 								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(25) + "\n<color=#ffff00>"+game.translations.GetWord(43) + "</color>";
 						} else {
@@ -171,7 +175,8 @@ public class Upgrades : MonoBehaviour {
 							if (upgradeLvlTxt.Length > 0)
 								upgradeLvlTxt[i - 5].text = game.translations.GetWord(24) + " : " + (upgradeLvl + 1) + " FUNS";
 						} else {
-							upgradeLvlTxt[i - 5].text = game.translations.GetWord(24);
+							if (upgradeLvlTxt.Length > 0)
+								upgradeLvlTxt[i - 5].text = game.translations.GetWord(24);
 						}
 						
 						break;
@@ -193,7 +198,7 @@ public class Upgrades : MonoBehaviour {
 			
 			if (upgradeLvl == 8) {
 				buyBtns[5].SetActive(false);
-				coinsCostTxt[5].gameObject.SetActive(false);
+				if (coinsCostTxt.Length > 0) coinsCostTxt[5].gameObject.SetActive(false);
 				if (upgradeNextLvlTxt.Length > 0) 
 					upgradeNextLvlTxt[5].text = game.translations.GetWord(14) + "\n<color=#ffff00>"+game.translations.GetWord(43) + "</color>";
 			}
