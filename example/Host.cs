@@ -122,6 +122,7 @@ public static class Host
 	static void Swipe(int row, int col, string direction)
 	{
 		int d = Array.IndexOf(new[] { "left", "right", "up", "down" }, direction);
+		if (d < 0) throw new FormatException();
 		Drag("r" + row + "c" + col, d == 0 ? -180 : d == 1 ? 180 : 0, d == 2 ? 180 : d == 3 ? -180 : 0, 3);
 	}
 

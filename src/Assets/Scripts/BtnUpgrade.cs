@@ -49,7 +49,7 @@ public class BtnUpgrade : MonoBehaviour
 					upgrades.Upgrade((int)funType, isPlus);
 				}
 			}else{
-				GameObject.FindGameObjectWithTag("Manager").SendMessage("GALogScreen", "Initial Screen");
+				if (GameObject.FindGameObjectWithTag("Manager")) GameObject.FindGameObjectWithTag("Manager").SendMessage("GALogScreen", "Initial Screen");
 				if (GameObject.FindGameObjectWithTag("Manager")) GameObject.FindGameObjectWithTag("Manager").SendMessage("FilterOn",false);
 				upgrades.CantDrag();
 				upgrades.HideTutorial();

@@ -71,7 +71,7 @@ public class ClickAndDrag : MonoBehaviour
 	{
 		mouseDown = false;
 		SetLocalY(transform, initialY);
-		SetLocalY(bar.transform, minYBar);
+		if (bar) SetLocalY(bar.transform, minYBar);
 	}
 	
 	public void OnMouseDown()

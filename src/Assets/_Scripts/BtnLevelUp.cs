@@ -376,6 +376,7 @@ public class BtnLevelUp : MonoBehaviour {
 		}
 		else
 		{
+			n = PlayerPrefs.GetInt("nAds");
 			game.manager.GALogEvent("Prize","100 COINS","nAds "+n.ToString(),n);
 			ShowGift("videoCoins", this.iconTexture, string.Empty, string.Empty);
 		}
