@@ -380,8 +380,7 @@ public class Monster : MonoBehaviour
 							BlinkFunOpen();
 							
 							var direction = mouseMovePos - mouseDownPos;
-							var dirLayer = 8;
-							var mask = (BoxCollider2D)collider2D;
+							var box = (BoxCollider2D)collider2D;
 							
 							if (Mathf.Abs(direction.x) > Mathf.Abs(direction.y))
 							{
@@ -396,9 +395,9 @@ public class Monster : MonoBehaviour
 									{
 										rightDirection = true;	
 										
-										if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+dirLayer)>=5)
+										if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.PIN)>=5)
 										{
-											mask.size = new Vector2(mask.size.x, 2);
+											box.size = new Vector2(box.size.x, 2);
 										}
 									}
 								}
@@ -408,9 +407,9 @@ public class Monster : MonoBehaviour
 									if (type == TYPE.LEFT)
 									{
 										rightDirection = true;
-										if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+dirLayer)>=5)
+										if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.PIN)>=5)
 										{
-											mask.size = new Vector2(mask.size.x, 2);
+											box.size = new Vector2(box.size.x, 2);
 										}
 									}
 								}
@@ -427,9 +426,9 @@ public class Monster : MonoBehaviour
 									if (type == TYPE.UP)
 									{
 										rightDirection = true;
-										if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+dirLayer)>=5)
+										if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.PIN)>=5)
 										{
-											mask.size = new Vector2(2, mask.size.y);
+											box.size = new Vector2(2, box.size.y);
 										}
 									}
 								}
@@ -439,9 +438,9 @@ public class Monster : MonoBehaviour
 									if (type == TYPE.DOWN)
 									{
 										rightDirection = true;
-										if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+dirLayer)>=5)
+										if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.PIN)>=5)
 										{
-											mask.size = new Vector2(2, mask.size.y);
+											box.size = new Vector2(2, box.size.y);
 										}
 									}
 								}
@@ -514,8 +513,7 @@ public class Monster : MonoBehaviour
 								BlinkFunOpen();
 								
 								var direction = mouseMovePos - mouseDownPos;
-								var dirLayer = 8;
-								var mask = (BoxCollider2D)collider2D;
+								var box = (BoxCollider2D)collider2D;
 								
 								if (Mathf.Abs(direction.x) > Mathf.Abs(direction.y))
 								{
@@ -529,9 +527,9 @@ public class Monster : MonoBehaviour
 										if (type == TYPE.RIGHT)
 										{
 											rightDirection = true;	
-											if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+dirLayer)>=5)
+											if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.PIN)>=5)
 											{
-												mask.size = new Vector2(mask.size.x, 2);
+												box.size = new Vector2(box.size.x, 2);
 											}
 										}
 									}
@@ -541,9 +539,9 @@ public class Monster : MonoBehaviour
 										if (type == TYPE.LEFT)
 										{
 											rightDirection = true;
-											if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+dirLayer)>=5)
+											if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.PIN)>=5)
 											{
-												mask.size = new Vector2(mask.size.x, 2);
+												box.size = new Vector2(box.size.x, 2);
 											}
 										}
 									}
@@ -560,9 +558,9 @@ public class Monster : MonoBehaviour
 										if (type == TYPE.UP)
 										{
 											rightDirection = true;
-											if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+dirLayer)>=5)
+											if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.PIN)>=5)
 											{
-												mask.size = new Vector2(2, mask.size.y);
+												box.size = new Vector2(2, box.size.y);
 											}
 										}
 									}
@@ -572,9 +570,9 @@ public class Monster : MonoBehaviour
 										if (type == TYPE.DOWN)
 										{
 											rightDirection = true;
-											if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+dirLayer)>=5)
+											if (game.currentPowerUp == TYPE.PIN && PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.PIN)>=5)
 											{
-												mask.size = new Vector2(2, mask.size.y);
+												box.size = new Vector2(2, box.size.y);
 											}
 										}
 									}
@@ -753,9 +751,7 @@ public class Monster : MonoBehaviour
 			
 			if (game.currentPowerUp == TYPE.PIN){
 				
-				int dirLayer = 8;
-				
-				if (moving && rightDirection && nKilled<PlayerPrefs.GetInt("UpgradeLvl"+dirLayer) ){
+				if (moving && rightDirection && nKilled<PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.PIN) ){
 					nKilled ++;
 					game.AddScore(1,false,type,transform.position);
 					game.RemoveFun(col.gameObject);
