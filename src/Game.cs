@@ -234,7 +234,6 @@ public class Game : MonoBehaviour {
 
 
 		
-		var targetFrameRate = 60;
 		barraBtnInitialPos = BarraBtn.transform.localPosition;
 		barraBtnInitialScale = BarraBtn.transform.localScale;
 
@@ -274,7 +273,7 @@ public class Game : MonoBehaviour {
 		xpScaleV3.x = xpScale;
 		xpBar.transform.localScale = xpScaleV3;
 
-		Application.targetFrameRate = targetFrameRate;
+		Application.targetFrameRate = 60;
 
 		interval = 1.5f;
 
@@ -334,8 +333,7 @@ public class Game : MonoBehaviour {
 		}
 
 
-		var leveledUpP = PlayerPrefs.GetInt("leveledUp");
-		if (leveledUpP == 1) {
+		if (PlayerPrefs.GetInt("leveledUp") == 1) {
 			leveledUp = true;
 		} else {
 			leveledUp = false;
@@ -421,9 +419,8 @@ public class Game : MonoBehaviour {
 		blackBG.collider2D.enabled = true;
 		blackBG2.collider.enabled = true;
 
-		float z = 3;
 		var posW =  blackBG.transform.localPosition;
-		posW.z = z ;
+		posW.z = 3 ;
 		blackBG.transform.localPosition = posW;
 
 		blackBG.renderer.enabled = true;
@@ -431,30 +428,26 @@ public class Game : MonoBehaviour {
 		
 
 
-		z = 2.5f;
 		var posBtn =  BarraBtn.transform.localPosition;
-		posBtn.z = z ;
+		posBtn.z = 2.5f ;
 		BarraBtn.transform.localPosition = posBtn;
 
 		
-		z = 2.5f;
 		var posBtn2 =  shopBtn.transform.localPosition;
-		posBtn2.z = z ;
+		posBtn2.z = 2.5f ;
 		shopBtn.transform.localPosition = posBtn2;
 	}
 
 	public virtual void HideTutorial() {
 		tutorialText.SetActive(false);
 		
-		var z = 4.04f;
 		var posBtn =  BarraBtn.transform.localPosition;
-		posBtn.z = z ;
+		posBtn.z = 4.04f ;
 		BarraBtn.transform.localPosition = posBtn;
 		
 		
-		z = 4.04f;
 		var posBtn2 =  shopBtn.transform.localPosition;
-		posBtn2.z = z ;
+		posBtn2.z = 4.04f ;
 		shopBtn.transform.localPosition = posBtn2;
 		
 		blackBG.collider2D.enabled = false;
@@ -578,9 +571,9 @@ public class Game : MonoBehaviour {
 
 		nLastPowerUpUpgradedRandom = 0;
 		
-		for (int iii = 5; iii<10; iii++) {
-			if (lastPowerUpUpgraded[iii] == 1) {
-				lastPowerUpUpgradedRandom[nLastPowerUpUpgradedRandom] = iii;
+		for (int upgradeType = 5; upgradeType<10; upgradeType++) {
+			if (lastPowerUpUpgraded[upgradeType] == 1) {
+				lastPowerUpUpgradedRandom[nLastPowerUpUpgradedRandom] = upgradeType;
 				nLastPowerUpUpgradedRandom ++ ;
 			}
 		}
@@ -647,19 +640,12 @@ public class Game : MonoBehaviour {
 			
 			
 
-			int powerup1 =  PlayerPrefs.GetInt("UpgradeLvl5");
-			int powerup2 =  PlayerPrefs.GetInt("UpgradeLvl6");
-			int powerup3 =  PlayerPrefs.GetInt("UpgradeLvl7");
-			
-			int powerup4 =  PlayerPrefs.GetInt("UpgradeLvl8");
-			int powerup5 =  PlayerPrefs.GetInt("UpgradeLvl9");
-
 			nPurchasedPowerUps = 0;
 			
-			for (int ij = 5; ij <= 9; ij++) {
-				var lvl = PlayerPrefs.GetInt("UpgradeLvl"+ ij);
+			for (int upgradeType = 5; upgradeType <= 9; upgradeType++) {
+				var lvl = PlayerPrefs.GetInt("UpgradeLvl"+ upgradeType);
 				if (lvl > 0) {
-					purchasedPowerUps[nPurchasedPowerUps] = ij;
+					purchasedPowerUps[nPurchasedPowerUps] = upgradeType;
 					nPurchasedPowerUps++;
 				}
 				
@@ -796,15 +782,13 @@ public class Game : MonoBehaviour {
 					comboTxt2.SetColor(Color.white);
 					comboTxt2.transform.parent.gameObject.SetActive(true);
 					comboTxt2.transform.parent.gameObject.transform.position = pos;
-					var z = -5f;
 		            var posc = comboTxt2.transform.parent.gameObject.transform.position ;
-		            posc.z = z ;
+		            posc.z = -5f ;
 		            comboTxt2.transform.parent.gameObject.transform.position = posc;
 
 
-		             var x = Mathf.Clamp(comboTxt2.transform.parent.gameObject.transform.position.x,-2.95f,2.88f);
 		             var posc2 = comboTxt2.transform.parent.gameObject.transform.position ;
-		             posc2.x = x ;
+		             posc2.x = Mathf.Clamp(posc2.x,-2.95f,2.88f) ;
 		             comboTxt2.transform.parent.gameObject.transform.position = posc2;
 
 
@@ -829,17 +813,15 @@ public class Game : MonoBehaviour {
 					comboTxt2.SetColor(Color.yellow);
 					comboTxt2.transform.parent.gameObject.SetActive(true);
 					comboTxt2.transform.parent.gameObject.transform.position = pos;
-					var zeta = -5f;
 		            var poscz = comboTxt2.transform.parent.gameObject.transform.position ;
-		            poscz.z = zeta ;
+		            poscz.z = -5f ;
 		            comboTxt2.transform.parent.gameObject.transform.position = poscz;
 					
 					currentCombo = 0;
 					
 					
-					var xx = Mathf.Clamp(comboTxt2.transform.parent.gameObject.transform.position.x,-2.95f,2.88f);
 		            var posc3 = comboTxt2.transform.parent.gameObject.transform.position ;
-		            posc3.x = xx ;
+		            posc3.x = Mathf.Clamp(posc3.x,-2.95f,2.88f) ;
 		            comboTxt2.transform.parent.gameObject.transform.position = posc3;
 
 					Invoke("HideCombo",1);
@@ -1109,8 +1091,7 @@ public class Game : MonoBehaviour {
 			if (nPowerUps > 0)
 				nPowerUps --;
 
-			int tipo = (int)type;
-			var currentLvl =  PlayerPrefs.GetInt("UpgradeLvl"+tipo);
+			var currentLvl =  PlayerPrefs.GetInt("UpgradeLvl"+(int)type);
 			manager.GALogEvent("Power Up Bubbles", upgrades.upgradeNames[(int)type-5],"level "+currentLvl,currentLvl);
 			
 			
@@ -1252,8 +1233,7 @@ public class Game : MonoBehaviour {
     	whiteBG.renderer.material.color = whiteColor;
     	iTween.FadeTo(whiteBG,iTween.Hash("alpha",0f,"time",0.2f,"oncompletetarget",gameObject, "oncomplete","HideWhiteBG"));
 
-    	var upgradeLvl = 9;
-    	var level = PlayerPrefs.GetInt("UpgradeLvl"+upgradeLvl);
+    	var upgradeLvl = PlayerPrefs.GetInt("UpgradeLvl"+(int)TYPE.RAY);
     	
     	int k = 0;
     	
@@ -1264,7 +1244,7 @@ public class Game : MonoBehaviour {
 
 				var m = monsters[i].GetComponent("Monster") as Monster;
 				if (m.type == t) {
-				 if (k < level) {
+				 if (k < upgradeLvl) {
 				 	k++;
 				 	m.ThunderFun();
 				 }
@@ -1368,10 +1348,10 @@ public class Game : MonoBehaviour {
 		nCanBuy = nTokens / COST_COINS;
 
 
-		for (int uu = 5; uu <= 9; uu++) {
+		for (int upgradeType = 5; upgradeType <= 9; upgradeType++) {
 			
-			if (uu - 5 != 2){
-				var lvl = PlayerPrefs.GetInt("UpgradeLvl" + uu);
+			if (upgradeType - 5 != 2){
+				var lvl = PlayerPrefs.GetInt("UpgradeLvl" + upgradeType);
 				
 				maxUpgradesIndex -= lvl;
 				
@@ -1380,8 +1360,7 @@ public class Game : MonoBehaviour {
 	
 		}
 
-		var rr = PlayerPrefs.GetInt("UpgradeLvl" + 0);
-		maxUpgradesIndex -= rr;
+		maxUpgradesIndex -= PlayerPrefs.GetInt("UpgradeLvl0");
 
 
 		print("nCanBuy = "+maxUpgradesIndex);
