@@ -43,17 +43,15 @@ public class AlignObject : MonoBehaviour
 		case POS.CENTER_X:
 			if (cam)
 			{
-				float xx = cam.ScreenToWorldPoint(new Vector2(x,0)).x + offset;
 				Vector3 pos = transform.position;
-				pos.x = xx;
+				pos.x = cam.ScreenToWorldPoint(new Vector2(x,0)).x + offset;
 				transform.position = pos;
 				break;
 			}
 
-			float xxx = Camera.main.ScreenToWorldPoint(new Vector2(x,0)).x + offset;
-			Vector3 posss = transform.position;
-			posss.x = xxx;
-			transform.position = posss;
+			Vector3 position = transform.position;
+			position.x = Camera.main.ScreenToWorldPoint(new Vector2(x,0)).x + offset;
+			transform.position = position;
 
 			break;
 		case POS.TOP:

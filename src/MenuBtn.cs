@@ -42,10 +42,9 @@ public class MenuBtn : MonoBehaviour
 			iTween.ScaleTo (upgrades.gameObject, iTween.Hash ("scale", Vector3.one, "time", 0.5f, "easetype", "easeOutBack", "islocal", true, "oncomplete", "CanDrag"));
 		} else {
 			iTween.MoveTo (upgrades.gameObject, iTween.Hash ("y", 0f, "time", 0.5f, "easetype", "easeOutQuad", "islocal", true, "oncomplete", "CanDrag"));
-			var fl = (- 3.68862f);
-			var iObject = upgrades.clickAndDrag.gameObject.transform.localPosition;
-			iObject.y = fl;
-			upgrades.clickAndDrag.gameObject.transform.localPosition = iObject;
+			var pos = upgrades.clickAndDrag.gameObject.transform.localPosition;
+			pos.y = -3.68862f;
+			upgrades.clickAndDrag.gameObject.transform.localPosition = pos;
 		}
 		
 		upgrades.RefreshBars ();

@@ -31,38 +31,33 @@ public class BtnLevelUp : MonoBehaviour {
 	public void Start () 
 	{
 		myParent = transform.parent;	
-		float aspectU = Screen.width*1.0f/Screen.height*1.0f;
-		if(aspectU < 0.565f)
+		float aspect = Screen.width*1.0f/Screen.height*1.0f;
+		if(aspect < 0.565f)
 		{
-			float yD = -5.14f;
 			Vector3 posAdDesc = adDesc.transform.localPosition;
-			posAdDesc.y = yD;
+			posAdDesc.y = -5.14f;
 			adDesc.transform.localPosition = posAdDesc;
 		}
-		else if(aspectU < 0.63f)
+		else if(aspect < 0.63f)
 		{
-			float yD = -4.79f;
 			Vector3 posAdDesc = adDesc.transform.localPosition;
-			posAdDesc.y = yD;
+			posAdDesc.y = -4.79f;
 			adDesc.transform.localPosition = posAdDesc;
 		}
-		else if(aspectU < 0.68f)
+		else if(aspect < 0.68f)
 		{
-			float yD = -4.35f;
 			Vector3 posAdDesc = adDesc.transform.localPosition;
-			posAdDesc.y = yD;
+			posAdDesc.y = -4.35f;
 			adDesc.transform.localPosition = posAdDesc;
 		}
-		else if(aspectU < 0.76f)
+		else if(aspect < 0.76f)
 		{
-			float yD = -3.87f;
 			Vector3 posAdDesc = adDesc.transform.localPosition;
-			posAdDesc.y = yD;
+			posAdDesc.y = -3.87f;
 			adDesc.transform.localPosition = posAdDesc;
 			
-			float yPos = 0.61f;
 			Vector3 posGroup = group.transform.localPosition;
-			posGroup.y = yPos;
+			posGroup.y = 0.61f;
 			group.transform.localPosition = posGroup;
 		}
 		
@@ -142,7 +137,7 @@ public class BtnLevelUp : MonoBehaviour {
 		
 		if(myParent != null)
 			transform.parent = myParent;
-		transform.localPosition = new Vector3(0,0,0-4);
+		transform.localPosition = new Vector3(0,0,-4);
 		
 		renderer.material.mainTexture = iconTexture;
 		this.renderer.enabled = true;

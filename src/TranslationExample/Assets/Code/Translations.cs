@@ -590,10 +590,9 @@ public class Translations : MonoBehaviour
 		funObj.transform.localPosition = funObjPos;
 		funObj.transform.localScale = funObjScale[langId];
 		
-		float dragTextPos = dragTextPosX[langId];
-		Vector3 dragTextTemp = labels[2].transform.localPosition;
-		dragTextTemp.x = dragTextPos;
-		labels[2].transform.localPosition = dragTextTemp;
+		Vector3 dragTextPos = labels[2].transform.localPosition;
+		dragTextPos.x = dragTextPosX[langId];
+		labels[2].transform.localPosition = dragTextPos;
 		
 		
 		OnOffBtns[0].Translate();
@@ -682,8 +681,8 @@ public class Translations : MonoBehaviour
 		
 		game.lvlTxt.text = GetWord(3) + " " + PlayerPrefs.GetInt("level",1);
 		
-		int a2 = PlayerPrefs.GetInt("leveledUp",0);
-		if (a2 == 1) game.giftBtn.ShowGift("levelUp",game.shopBtn.renderer.material.mainTexture, GetWord(51), "+ " + game.translations.GetWord(38).Replace("100", (PlayerPrefs.GetInt("nNewTokens")* game.EARN_COINS).ToString() ));
+		int leveledUp = PlayerPrefs.GetInt("leveledUp",0);
+		if (leveledUp == 1) game.giftBtn.ShowGift("levelUp",game.shopBtn.renderer.material.mainTexture, GetWord(51), "+ " + game.translations.GetWord(38).Replace("100", (PlayerPrefs.GetInt("nNewTokens")* game.EARN_COINS).ToString() ));
 
 	}
 }
