@@ -14,7 +14,7 @@ public class ClickAndDrag : MonoBehaviour
 
 	private float initialY;
 
-	private Vector3 diff2;
+	private Vector3 momentum;
 	
 	private float timeMouseDown, timeMouseUp;
 	public bool canDrag;
@@ -43,23 +43,23 @@ public class ClickAndDrag : MonoBehaviour
 		if (cam == null)
 			cam = Camera.main;
 
-		float normal = Screen.width*1f/Screen.height*1f;
+		float aspect = Screen.width*1f/Screen.height*1f;
 		if (isShop)
 			return;
 		else{
-			if (normal < 0.565f)
+			if (aspect < 0.565f)
 			{
 				maxYBar = -10.84f;
 				maxNegativeY = 2.81f;
-			}else if (normal < 0.63f)
+			}else if (aspect < 0.63f)
 			{
 				maxYBar = -9.7f;
 				maxNegativeY = 4.07f;
-			}else if (normal < 0.68f)
+			}else if (aspect < 0.68f)
 			{
 				maxYBar = -9.07f;
 				maxNegativeY = 4.7f;
-			}else if (normal < 0.76f)
+			}else if (aspect < 0.76f)
 			{
 				maxYBar = -7.96f;
 				maxNegativeY = 5.8f;
@@ -81,7 +81,7 @@ public class ClickAndDrag : MonoBehaviour
 			Vector3 objectPointInScreen = cam.ScreenToWorldPoint(Input.mousePosition);
 			mouseDown = true;
 			offsetY = transform.localPosition.y - objectPointInScreen.y;
-			diff2 = Vector3.zero;
+			momentum = Vector3.zero;
 
 			timeMouseDown = Time.time;
 			
@@ -113,14 +113,14 @@ public class ClickAndDrag : MonoBehaviour
 						SetLocalY(transform, currentPos.y + offsetY);
 					}
 				}else{
-					Vector3 diff = diff2 / 10;
-					diff2 -= diff;
+					Vector3 diff = momentum / 10;
+					momentum -= diff;
 					
 					if (touchingScrollBar)
 					{
-						SetLocalY(transform, transform.localPosition.y + diff2.y);
+						SetLocalY(transform, transform.localPosition.y + momentum.y);
 					}else{
-						SetLocalY(transform, transform.localPosition.y - diff2.y);
+						SetLocalY(transform, transform.localPosition.y - momentum.y);
 					}
 				}
 				
@@ -130,7 +130,7 @@ public class ClickAndDrag : MonoBehaviour
 					timeMouseUp = Time.time;
 					if (timeMouseUp - timeMouseDown < 0.2f)
 					{
-						diff2 = (initialPos - cam.ScreenToWorldPoint(Input.mousePosition))*0.2f;
+						momentum = (initialPos - cam.ScreenToWorldPoint(Input.mousePosition))*0.2f;
 					}
 				}
 
@@ -139,9 +139,9 @@ public class ClickAndDrag : MonoBehaviour
 
 			if (bar)
 			{
-				float barPer3 = (transform.localPosition.y - initialY) / (maxNegativeY - initialY);
+				float barPercent = (transform.localPosition.y - initialY) / (maxNegativeY - initialY);
 				
-				float barHeight = (maxYBar - minYBar)*barPer3 + minYBar;
+				float barHeight = (maxYBar - minYBar)*barPercent + minYBar;
 				SetLocalY(bar.transform, barHeight);
 			}
 		}
