@@ -5,11 +5,6 @@ public class BtnGameOverOfferGA : MonoBehaviour
 {
     Game game;
 
-    public BtnGameOverOfferGA()
-    {
-
-    }
-
     public virtual void Start()
     {
         game = (Game)(GameObject.FindGameObjectWithTag("Game").GetComponent("Game"));

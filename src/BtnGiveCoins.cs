@@ -6,12 +6,6 @@ public class BtnGiveCoins : MonoBehaviour
     public Game game;
     public Vector3 initialSize;
     
-    public BtnGiveCoins()
-    {
-
-    }
-    
-    
     public virtual void Start()
     {
         initialSize = transform.localScale;

@@ -98,7 +98,7 @@ public class Upgrades : MonoBehaviour {
 						
 						} else {
 							if (upgradeNextLvlTxt.Length > 0)
-								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(16) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(17).Replace("1",nextLvlString.ToString());
+								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(16) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(17).Replace("1",nextLvlString);
 						}
 						
 						
@@ -123,7 +123,7 @@ public class Upgrades : MonoBehaviour {
 								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(19) + "\n<color=#ffff00>"+game.translations.GetWord(43) + "</color>";
 						} else {
 							if (upgradeNextLvlTxt.Length > 0)
-								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(19) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(20).Replace("1",nextLvlString.ToString());
+								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(19) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(20).Replace("1",nextLvlString);
 						}
 						
 						if (upgradeLvl != 0) {
@@ -146,7 +146,7 @@ public class Upgrades : MonoBehaviour {
 								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(22) + "\n<color=#ffff00>"+game.translations.GetWord(43) + "</color>";
 						} else {
 							if (upgradeNextLvlTxt.Length > 0)
-								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(22) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(23).Replace("2",nextLvlString.ToString());
+								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(22) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(23).Replace("2",nextLvlString);
 						}
 						
 						if (upgradeLvl != 0) {
@@ -168,7 +168,7 @@ public class Upgrades : MonoBehaviour {
 								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(25) + "\n<color=#ffff00>"+game.translations.GetWord(43) + "</color>";
 						} else {
 							if (upgradeNextLvlTxt.Length > 0)
-								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(25) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(26).Replace("2",nextLvlString.ToString());
+								upgradeNextLvlTxt[i - 5].text = game.translations.GetWord(25) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(26).Replace("2",nextLvlString);
 						}
 						
 						if (upgradeLvl != 0) {
@@ -204,7 +204,7 @@ public class Upgrades : MonoBehaviour {
 			}
 			else {
 				if (upgradeNextLvlTxt.Length > 0) 
-					upgradeNextLvlTxt[5].text = game.translations.GetWord(14) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(15).Replace("1.2",nextLvlString.ToString());
+					upgradeNextLvlTxt[5].text = game.translations.GetWord(14) + "\n<color=#ffff00>"+game.translations.GetWord(58) + "</color> " + game.translations.GetWord(15).Replace("1.2",nextLvlString);
 			}
 			
 			if (upgradeLvl != 0) {
